@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ItemScript : MonoBehaviour {
+
+	public int itemIndex;
+
+
+	public void ActivateItem()
+	{
+	}
+}
