@@ -7,5 +7,6 @@ public class ItemScript : MonoBehaviour {
 
 	public void ActivateItem()
 	{
+		LevelManager.levelManager.clickedPlasterImage = GetComponent<UnityEngine.UI.Image>().sprite;
 	}
 }

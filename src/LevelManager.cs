@@ -116,7 +116,17 @@ public class LevelManager : MonoBehaviour {
         patient = patientHolder;
         SetCharactersMissions(patient);
 
-        index = Random.Range(0, deceasedCharacters.Length);
+        SeatNextPatient();
+
+        bonusPopupActive = false;
+        rewardPlayerWithOneStar = false;
+
+       
+        levelManager = this;
+    }
+    public void SeatNextPatient()
+    {
+        int index = Random.Range(0, deceasedCharacters.Length);
         GameObject nextPatientHolder = Instantiate(deceasedCharacters[index], Vector3.zero, deceasedCharacters[index].transform.rotation) as GameObject;
         nextPatientHolder.transform.SetParent(patientesMenuPatientsHolder.transform.GetChild(0).transform);
         nextPatientHolder.transform.localScale = Vector3.one;
@@ -125,12 +135,6 @@ public class LevelManager : MonoBehaviour {
 
         nextPatient = nextPatientHolder;
         SetCharactersMissions(nextPatient);
-
-        bonusPopupActive = false;
-        rewardPlayerWithOneStar = false;
-
-       
-        levelManager = this;
     }
     public void FillProgressBarForAmount(float amount)
     {
@@ -347,7 +351,7 @@ public class LevelManager : MonoBehaviour {
             
             yield return new WaitForSeconds(0.25f);
 
-            if (!GlobalVariables.removeAdsOwned || PlayerPrefs.GetString("NemaReklama") != "tacno") {
+            if (!GlobalVariables.removeAdsOwned && PlayerPrefs.GetString("NemaReklama") != "tacno") {
                 ZenvirixCMS.Instance.ShowInterstitial(9);
             }
             yield return new WaitForSeconds(0.25f);

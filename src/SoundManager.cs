@@ -154,9 +154,8 @@ using System.Collections;
 		
 		void OnLevelWasLoaded(int level)
 		{
-			// && binds tighter than ||, so loading scene 2 always restarts menu music, while scene
-			// 3 starts it only if it is not already playing.
-			if(level==2 || level == 3 && !menuMusic.isPlaying)
+			// Scenes 2 and 3 start the menu music only if it is not already playing.
+			if((level==2 || level == 3) && !menuMusic.isPlaying)
 			{
 				menuMusic.Play();
 			}

@@ -1,0 +1,38 @@
+using UnityEngine;
+using System.Collections;
+
+public class CraneGameManager : MonoBehaviour
+{
+	public GameObject[] pieces;
+
+	int piecesLeft;
+
+	public void StartGame()
+	{
+		piecesLeft = pieces.Length;
+		for (int i = 0; i < pieces.Length; i++)
+		{
+			pieces[i].SetActive(true);
+		}
+	}
+
+	public void PieceTapped(GameObject piece)
+	{
+		piece.SetActive(false);
+		SoundManager.Instance.PlayCraneSound();
+		piecesLeft--;
+		if (piecesLeft == 0)
+		{
+			StartCoroutine(EndGame());
+		}
+	}
+
+	//the menu is hidden by ShowMenu, so the item is finished in the same step
+	IEnumerator EndGame()
+	{
+		LevelManager.levelManager.transitionAnimationHolder.GetComponent<Animator>().Play("TransitionAnimation", 0, 0);
+		yield return new WaitForSeconds(0.5f);
+		LevelManager.levelManager.menuManager.ShowMenu(LevelManager.levelManager.doctorMenu);
+		LevelManager.levelManager.FinishedUsingItem();
+	}
+}
