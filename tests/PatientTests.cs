@@ -160,6 +160,17 @@ public class PatientTests
 			Assert.Single(activity.analytics, "StarsEvents#UnlockedHospital#" + n);
 	}
 
+	[Fact]
+	public void NoInterstitialBetweenItemsOnceRemoveAdsWasBoughtInAnEarlierRun()
+	{
+		Activity activity = Harness.Start();
+		PlayerPrefs.SetString("NemaReklama", "tacno");
+		Harness.ToScene(4);
+		Clinic.Treat(Current.characterMissionItems[0].name);
+		Assert.True(Current.highfiveHand.activeSelf);
+		Assert.DoesNotContain("9", activity.interstitialsShown);
+	}
+
 	// Every third patient: the bonus star popup when a video is ready; null is a device without ads.
 	[Theory]
 	[InlineData("WatchVideo", 2, 3)]

@@ -44,6 +44,20 @@ public class StartTests
 	}
 
 	[Fact]
+	public void MenuMusicStartsOnceThroughTheMenuScenesAndGivesWayToTheGameplayMusic()
+	{
+		Harness.Start();
+		AudioSource menu = SoundManager.Instance.menuMusic;
+		Harness.ToScene(3);
+		Harness.Do("press BackButton");
+		Assert.Equal(1, menu.playCount);
+		Assert.True(menu.isPlaying);
+		Harness.Do("press PlayButton", "press World1");
+		Assert.False(menu.isPlaying);
+		Assert.True(SoundManager.Instance.gameplayMusic.isPlaying);
+	}
+
+	[Fact]
 	public void TestScripLogsEachCharacterOfItsStringOnceALine()
 	{
 		Harness.Start();
