@@ -13,7 +13,6 @@ namespace UnityEngine
 	public static class Engine
 	{
 		internal static readonly List<GameObject> objects = new List<GameObject>();
-		internal static readonly List<(MonoBehaviour owner, string method, double at)> invokes = new List<(MonoBehaviour, string, double)>();
 		internal static int pendingLevel = -1, holdWake;
 		static readonly Dictionary<int, (string name, Action build)> scenes = new Dictionary<int, (string, Action)>();
 		static readonly List<Coroutine> routines = new List<Coroutine>();
@@ -43,7 +42,6 @@ namespace UnityEngine
 			objects.Clear();
 			scenes.Clear();
 			routines.Clear();
-			invokes.Clear();
 			timedDestroys.Clear();
 			pendingDestroy.Clear();
 			messages.Clear();
@@ -51,9 +49,8 @@ namespace UnityEngine
 			pendingLevel = -1;
 			buildDepth = holdWake = 0;
 			QuitRequested = false;
-			Time.now = Time.unscaledNow = 0;
-			Time.deltaTime = Time.unscaledDeltaTime = 0;
-			Time.timeScale = 1;
+			Time.now = 0;
+			Time.deltaTime = 0;
 			Time.frameCount = 0;
 			Input.Reset();
 			EventSystem.current = null;
@@ -70,10 +67,9 @@ namespace UnityEngine
 		}
 
 		public static void RegisterScene(int index, string name, Action build) => scenes[index] = (name, build);
-		internal static int SceneIndex(string name) => scenes.Where(s => s.Value.name == name).Select(s => s.Key).DefaultIfEmpty(-1).First();
 
 		// Runs build with Awake held back, then wakes every component active in hierarchy, in creation order.
-		public static void Build(Action build)
+		internal static void Build(Action build)
 		{
 			buildDepth++;
 			try { build(); }
@@ -95,14 +91,10 @@ namespace UnityEngine
 				return;
 			c._awoken = true;
 			if (c is MonoBehaviour mb)
-			{
 				Message(mb, "Awake");
-				if (mb.enabled && !mb._destroyed && mb.gameObject.activeInHierarchy)
-					Message(mb, "OnEnable");
-			}
 		}
 
-		// go's activeInHierarchy became `active`: wake or enable, or disable and stop coroutines, down the tree.
+		// go's activeInHierarchy became `active`: wake, or stop coroutines, down the tree.
 		internal static void ActiveChanged(GameObject go, bool active)
 		{
 			foreach (Component c in go._components.ToArray())
@@ -111,13 +103,8 @@ namespace UnityEngine
 					return;
 				if (active && !c._awoken)
 					Wake(c);
-				else if (c is MonoBehaviour mb)
-				{
-					if (!active)
-						StopRoutines(r => ReferenceEquals(r.owner, mb));
-					if (mb._awoken && mb.enabled)
-						Message(mb, active ? "OnEnable" : "OnDisable");
-				}
+				else if (!active && c is MonoBehaviour mb)
+					StopRoutines(r => ReferenceEquals(r.owner, mb));
 			}
 			foreach (Transform t in go.transform._children.ToArray())
 				if (t.gameObject._activeSelf && t.gameObject.activeInHierarchy == active)
@@ -223,8 +210,6 @@ namespace UnityEngine
 		{
 			WaitForSeconds _ => Time.frameCount > c.frame && Time.now >= c.until - 1e-5,
 			Coroutine n => n.done,
-			WaitUntil u => u.predicate(),
-			WaitForEndOfFrame _ => false,
 			_ => Time.frameCount > c.frame,
 		};
 
@@ -238,7 +223,7 @@ namespace UnityEngine
 				pendingDestroy.Add(obj);
 		}
 
-		static void DestroyNow(Object obj, bool notify)
+		static void DestroyNow(Object obj)
 		{
 			if (obj._destroyed)
 				return;
@@ -262,13 +247,6 @@ namespace UnityEngine
 			}
 			else if (obj is Component one)
 				comps.Add(one);
-			if (notify)
-				foreach (MonoBehaviour mb in comps.OfType<MonoBehaviour>().Where(m => m._awoken).ToList())
-				{
-					if (mb.enabled && mb.gameObject.activeInHierarchy)
-						Message(mb, "OnDisable");
-					Message(mb, "OnDestroy");
-				}
 			if (obj is GameObject root)
 				root.transform._parent?._children.Remove(root.transform);
 			else if (obj is Component comp)
@@ -280,10 +258,7 @@ namespace UnityEngine
 			{
 				c._destroyed = true;
 				if (c is MonoBehaviour mb)
-				{
 					StopRoutines(r => ReferenceEquals(r.owner, mb));
-					invokes.RemoveAll(i => ReferenceEquals(i.owner, mb));
-				}
 			}
 		}
 
@@ -292,7 +267,7 @@ namespace UnityEngine
 		static List<MonoBehaviour> Behaviours() => Live.SelectMany(g => g._components.OfType<MonoBehaviour>()).ToList();
 		static bool Runs(MonoBehaviour mb) => !mb._destroyed && mb.enabled && mb.gameObject.activeInHierarchy;
 
-		// One frame: a scene load asked for between frames, messages from the native side, Start, Update, coroutines and Invoke, LateUpdate,
+		// One frame: a scene load asked for between frames, messages from the native side, Start, Update, coroutines, LateUpdate,
 		// deferred Destroy, then a pending scene load.
 		public static void Step(float dt = 0.02f)
 		{
@@ -300,10 +275,8 @@ namespace UnityEngine
 			if (pendingLevel >= 0)
 				LoadLevelNow();
 			Time.frameCount++;
-			Time.unscaledDeltaTime = dt;
-			Time.deltaTime = dt * Time.timeScale;
+			Time.deltaTime = dt;
 			Time.now += Time.deltaTime;
-			Time.unscaledNow += dt;
 
 			var queued = messages.ToList();
 			messages.Clear();
@@ -329,12 +302,6 @@ namespace UnityEngine
 			foreach (Coroutine c in routines.ToList())
 				if (!c.done && Ready(c))
 					Advance(c);
-			foreach (var call in invokes.Where(i => i.at <= Time.now + 1e-5).ToList())
-			{
-				invokes.Remove(call);
-				if (!call.owner._destroyed && !Message(call.owner, call.method))
-					Debug.LogError($"Trying to Invoke method: {call.owner.GetType().Name}.{call.method} couldn't be called.");
-			}
 			foreach (var d in timedDestroys.Where(d => d.at <= Time.now + 1e-5).ToList())
 			{
 				timedDestroys.Remove(d);
@@ -344,16 +311,13 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in Behaviours())
 				if (mb._started && Runs(mb))
 					Message(mb, "LateUpdate");
-			foreach (Coroutine c in routines.Where(r => r.wait is WaitForEndOfFrame).ToList())
-				if (!c.done)
-					Advance(c);
 
 			while (pendingDestroy.Count > 0)
 			{
 				var batch = pendingDestroy;
 				pendingDestroy = new List<Object>();
 				foreach (Object o in batch)
-					DestroyNow(o, true);
+					DestroyNow(o);
 			}
 			objects.RemoveAll(g => g._destroyed);
 
@@ -380,7 +344,7 @@ namespace UnityEngine
 			}
 			foreach (GameObject g in Live)
 				if (g.transform._parent == null && !g._keep)
-					DestroyNow(g, true);
+					DestroyNow(g);
 			objects.RemoveAll(g => g._destroyed);
 			Application.loadedLevel = index;
 			Application.loadedLevelName = scene.name;

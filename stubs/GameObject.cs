@@ -13,7 +13,6 @@ namespace UnityEngine
 		internal bool _activeSelf = true, _keep;
 		readonly Transform _transform;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
 
 		// inScene false: an object kept outside the scene (the default camera, the event system).
@@ -28,7 +27,6 @@ namespace UnityEngine
 
 		public Transform transform => _transform;
 		public string tag { get; set; } = "Untagged";
-		public int layer { get; set; }
 		public bool activeSelf => _activeSelf;
 		public bool activeInHierarchy => !_destroyed && _activeSelf && (_transform._parent == null || _transform._parent.gameObject.activeInHierarchy);
 
@@ -42,8 +40,6 @@ namespace UnityEngine
 				Engine.ActiveChanged(this, !was);
 		}
 
-		public bool CompareTag(string tag) => this.tag == tag;
-
 		public T GetComponent<T>()
 		{
 			foreach (Component c in _components)
@@ -51,9 +47,6 @@ namespace UnityEngine
 					return t;
 			return default;
 		}
-		public Component GetComponent(Type type) => _components.FirstOrDefault(type.IsInstanceOfType);
-		public T[] GetComponents<T>() => _components.OfType<T>().ToArray();
-		public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 
 		// Depth first, this object first; objects inactive in hierarchy only with includeInactive.
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -70,14 +63,9 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-		public Component AddComponent(Type type)
+		public T AddComponent<T>() where T : Component
 		{
-			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type need in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (need != null && GetComponent(need) == null)
-						AddComponent(need);
-			var c = (Component)Activator.CreateInstance(type, true);
+			var c = (T)Activator.CreateInstance(typeof(T), true);
 			c._go = this;
 			_components.Add(c);
 			if (activeInHierarchy)
@@ -95,7 +83,6 @@ namespace UnityEngine
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError($"SendMessage {methodName} has no receiver!");
 		}
-		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 
 		// Active objects only; "A/B" is a path from a root object.
 		public static GameObject Find(string name)
@@ -116,7 +103,5 @@ namespace UnityEngine
 			return null;
 		}
 		public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.Live.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
-		public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-		public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
 	}
 }

@@ -17,7 +17,6 @@ namespace UnityEngine
 		internal bool _destroyed;
 
 		public virtual string name { get => _name; set => _name = value; }
-		public int GetInstanceID() => _id;
 		internal int Id => _id;
 		public override string ToString() => $"{name} ({GetType().FullName})";
 		public override bool Equals(object other) => other is Object o ? this == o : other == null && _destroyed;
@@ -26,7 +25,6 @@ namespace UnityEngine
 		static bool Dead(Object o) => o is null || o._destroyed;
 		public static bool operator ==(Object a, Object b) => Dead(a) || Dead(b) ? Dead(a) && Dead(b) : ReferenceEquals(a, b);
 		public static bool operator !=(Object a, Object b) => !(a == b);
-		public static implicit operator bool(Object exists) => !Dead(exists);
 
 		public static void Destroy(Object obj, float t = 0f) => Engine.Destroy(obj, t);
 
@@ -38,36 +36,27 @@ namespace UnityEngine
 				go.transform.root.gameObject._keep = true;
 		}
 
-		// Active objects only, in creation order.
-		public static Object[] FindObjectsOfType(Type type)
+		// The first active one, in creation order.
+		public static Object FindObjectOfType(Type type)
 		{
-			var found = new List<Object>();
 			foreach (GameObject g in Engine.Live)
 			{
 				if (!g.activeInHierarchy)
 					continue;
 				if (type.IsInstanceOfType(g))
-					found.Add(g);
-				found.AddRange(g._components.Where(type.IsInstanceOfType));
+					return g;
+				Component found = g._components.FirstOrDefault(type.IsInstanceOfType);
+				if (found is not null)
+					return found;
 			}
-			return found.ToArray();
+			return null;
 		}
-		public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
-		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-		public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
 
-		public static Object Instantiate(Object original) => Clone(original, null, false, null, null);
-		public static Object Instantiate(Object original, Transform parent) => Clone(original, parent, false, null, null);
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Clone(original, parent, instantiateInWorldSpace, null, null);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, null, true, position, rotation);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Clone(original, parent, true, position, rotation);
-		public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, false, null, null);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, false, null, null);
-		public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object => (T)Clone(original, parent, instantiateInWorldSpace, null, null);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Clone(original, null, true, position, rotation);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Clone(original, parent, true, position, rotation);
+		// The rotation is ignored: rotations aren't modelled (see Quaternion).
+		public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null);
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Clone(original, position);
 
-		static Object Clone(Object original, Transform parent, bool worldStays, Vector3? position, Quaternion? rotation)
+		static Object Clone(Object original, Vector3? position)
 		{
 			if (Dead(original))
 				throw new ArgumentException("The Object you want to instantiate is null.");
@@ -96,18 +85,10 @@ namespace UnityEngine
 						foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 							f.SetValue(to, Remap(f.GetValue(from), map));
 				Transform rt = root.transform;
-				if (parent != null)
-					rt.SetParent(parent, false);
 				if (position.HasValue)
-				{
 					rt.position = position.Value;
-					rt.rotation = rotation.Value;
-				}
-				else if (parent == null ? !prefab : worldStays)
-				{
+				else if (!prefab)
 					rt.position = src.transform.position;
-					rt.rotation = src.transform.rotation;
-				}
 			}
 			finally { Engine.holdWake--; }
 			Engine.WakeList(pairs.Select(p => p.to));
@@ -116,14 +97,12 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject src, Transform parent, Dictionary<Object, Object> map, List<(Component, Component)> pairs)
 		{
-			var go = new GameObject(src.name) { tag = src.tag, layer = src.layer, _activeSelf = src._activeSelf };
+			var go = new GameObject(src.name) { tag = src.tag, _activeSelf = src._activeSelf };
 			Transform t = go.transform, s = src.transform;
 			map[src] = go;
 			map[s] = t;
 			t.localPosition = s.localPosition;
-			t.localRotation = s.localRotation;
 			t.localScale = s.localScale;
-			((RectTransform)t).sizeDelta = ((RectTransform)s).sizeDelta;
 			if (parent != null)
 			{
 				t._parent = parent;

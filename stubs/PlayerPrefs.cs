@@ -25,7 +25,7 @@ namespace UnityEngine
 		}
 
 		// Stand-in hook: use this file (null: the default one), loading it if it exists.
-		public static void UseFile(string file)
+		internal static void UseFile(string file)
 		{
 			string env = Environment.GetEnvironmentVariable("PLAYERPREFS_FILE");
 			path = !string.IsNullOrEmpty(file) ? file : !string.IsNullOrEmpty(env) ? env : "playerprefs.txt";
@@ -38,32 +38,15 @@ namespace UnityEngine
 				if (p.Length != 3)
 					continue;
 				string v = Unescape(p[2]);
-				values[Unescape(p[1])] = p[0] switch
-				{
-					"i" => int.Parse(v, CultureInfo.InvariantCulture),
-					"f" => float.Parse(v, CultureInfo.InvariantCulture),
-					_ => v,
-				};
+				values[Unescape(p[1])] = p[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture) : v;
 			}
 		}
 
 		public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
-		public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
 		public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 		public static void SetInt(string key, int value) => Set(key, value);
-		public static void SetFloat(string key, float value) => Set(key, value);
 		public static void SetString(string key, string value) => Set(key, value ?? "");
 		public static bool HasKey(string key) => Values.ContainsKey(key);
-		public static void DeleteKey(string key)
-		{
-			if (Values.Remove(key))
-				Write();
-		}
-		public static void DeleteAll()
-		{
-			Values.Clear();
-			Write();
-		}
 		public static void Save() => Write();
 
 		static void Set(string key, object value)
@@ -74,8 +57,8 @@ namespace UnityEngine
 
 		static void Write()
 		{
-			var lines = Values.Select(kv => (kv.Value is int ? "i" : kv.Value is float ? "f" : "s") + "\t" + Escape(kv.Key) + "\t"
-				+ Escape(kv.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture)));
+			var lines = Values.Select(kv => (kv.Value is int ? "i" : "s") + "\t" + Escape(kv.Key) + "\t"
+				+ Escape(Convert.ToString(kv.Value, CultureInfo.InvariantCulture)));
 			File.WriteAllLines(path, lines);
 		}
 

@@ -12,8 +12,6 @@ namespace UnityEngine.Events
 	{
 		List<UnityAction> calls = new List<UnityAction>();
 		public void AddListener(UnityAction call) => calls.Add(call);
-		public void RemoveListener(UnityAction call) => calls.Remove(call);
-		public void RemoveAllListeners() => calls.Clear();
 		public void Invoke()
 		{
 			foreach (UnityAction call in calls.ToArray())
@@ -35,24 +33,16 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.UI
 {
-	public class Graphic : Behaviour
-	{
-		public Color color { get; set; } = Color.white;
-		public bool raycastTarget { get; set; } = true;
-	}
-
-	public class Image : Graphic
+	public class Image : Behaviour
 	{
 		float fill = 1f;
 		public Sprite sprite { get; set; }
 		public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
 	}
 
-	public class Text : Graphic
+	public class Text : Behaviour
 	{
 		public string text { get; set; } = "";
-		public int fontSize { get; set; } = 14;
-		public Font font { get; set; }
 	}
 
 	public class Button : Behaviour
@@ -62,12 +52,7 @@ namespace UnityEngine.UI
 		public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
 	}
 
-	public class ScrollRect : Behaviour
-	{
-		public RectTransform content { get; set; }
-		public bool horizontal { get; set; } = true;
-		public bool vertical { get; set; } = true;
-	}
+	public class ScrollRect : Behaviour { }
 }
 
 namespace UnityEngine.EventSystems
@@ -82,6 +67,5 @@ namespace UnityEngine.EventSystems
 			set => instance = value;
 		}
 		public GameObject currentSelectedGameObject { get; set; }
-		public void SetSelectedGameObject(GameObject selected) => currentSelectedGameObject = selected;
 	}
 }
