@@ -237,4 +237,27 @@ public class PatientTests
 		Assert.True(Current.highfiveHand.activeSelf);
 		Assert.InRange(thermometer.fillAmount, 0.33f, 0.41f);
 	}
+
+	[Fact]
+	public void EyesTurnTowardTheFingerNoFurtherThanTheirLimitAndGoBackWhenItLifts()
+	{
+		Harness.Start();
+		Harness.ToScene(4);
+		Harness.Do("wait 3");
+		EyesFollow eye = Current.gameObject.GetComponentsInChildren<EyesFollow>()[0];
+		Vector3 finger = Camera.main.ScreenToWorldPoint(new Vector3(1000, 1800, 0));
+		Vector3 toFinger = finger - eye.reference.position;
+		Harness.Do("touch 1000 1800", "wait 1");
+		Vector3 offset = eye.transform.position - eye.reference.position;
+		Assert.Equal(eye.limit, Length(offset), 2);
+		Assert.Equal(0f, offset.x * toFinger.y - offset.y * toFinger.x, 0);
+		Assert.True(offset.x * toFinger.x > 0);
+		Harness.Do("release", "wait 1");
+		Assert.Equal(0f, Length(eye.transform.position - eye.reference.position), 2);
+	}
+
+	static float Length(Vector3 v)
+	{
+		return (float)System.Math.Sqrt(v.x * v.x + v.y * v.y);
+	}
 }

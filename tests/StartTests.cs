@@ -55,6 +55,10 @@ public class StartTests
 		Harness.Do("press PlayButton", "press World1");
 		Assert.False(menu.isPlaying);
 		Assert.True(SoundManager.Instance.gameplayMusic.isPlaying);
+		Application.LoadLevel(3);
+		Engine.Step();
+		Assert.False(SoundManager.Instance.gameplayMusic.isPlaying);
+		Assert.True(menu.isPlaying);
 	}
 
 	[Fact]
