@@ -72,30 +72,16 @@ public static class DoctorScene
 		Kit.Btn("NoThanks", lm.bonusStarPopup, () => lm.DontWantToWatchVideoForStar(), 150, -200);
 
 		// the mini-games: menus of three pieces a player taps
-		GameObject g = lm.craneGame = Kit.Obj("CraneGame", c, 0, 0, false);
-		CraneGameManager crane = Kit.With<CraneGameManager>(g);
-		crane.pieces = Pieces(g, "Toy", p => crane.PieceTapped(p));
-		g = lm.mouthBacteriaGame = Kit.Obj("MouthMiniGame", c, 0, 0, false);
-		MouthBacteriaItemGameManager mouth = Kit.With<MouthBacteriaItemGameManager>(g);
-		mouth.pieces = Pieces(g, "MouthBacteria", p => mouth.PieceTapped(p));
-		g = lm.bonesPuzzleGame = Kit.Obj("BonesPuzzleGame", c, 0, 0, false);
-		BonePuzzleManager bones = Kit.With<BonePuzzleManager>(g);
-		bones.pieces = Pieces(g, "Bone", p => bones.PieceTapped(p));
-		lm.bonesGameProgressBar = Bar("BonesProgressBar", g, true);
-		g = lm.teethGame = Kit.Obj("TeethGame", c, 0, 0, false);
-		TeethManager teeth = Kit.With<TeethManager>(g);
-		teeth.pieces = Pieces(g, "Tooth", p => teeth.PieceTapped(p));
-		g = lm.magicPotionGame = Kit.Obj("MagicPotionGame", c, 0, 0, false);
-		MagicPotionManager potion = Kit.With<MagicPotionManager>(g);
-		potion.pieces = Pieces(g, "Potion", p => potion.PieceTapped(p));
-		lm.potionPouringPosition = Kit.Obj("PouringPosition", g, 0, 300);
-		g = lm.seekAndDestroyBacteriasGame = Kit.Obj("SeekAndDestroyBacterias", c, 0, 0, false);
-		SeekAndDestroyBacteriaGameManager seek = Kit.With<SeekAndDestroyBacteriaGameManager>(g);
-		seek.pieces = Pieces(g, "Bacteria", p => seek.PieceTapped(p));
+		Game<CraneGameManager>(lm.craneGame = Kit.Obj("CraneGame", c, 0, 0, false), "Toy");
+		Game<MouthBacteriaItemGameManager>(lm.mouthBacteriaGame = Kit.Obj("MouthMiniGame", c, 0, 0, false), "MouthBacteria");
+		Game<BonePuzzleManager>(lm.bonesPuzzleGame = Kit.Obj("BonesPuzzleGame", c, 0, 0, false), "Bone");
+		lm.bonesGameProgressBar = Bar("BonesProgressBar", lm.bonesPuzzleGame, true);
+		Game<TeethManager>(lm.teethGame = Kit.Obj("TeethGame", c, 0, 0, false), "Tooth");
+		Game<MagicPotionManager>(lm.magicPotionGame = Kit.Obj("MagicPotionGame", c, 0, 0, false), "Potion");
+		lm.potionPouringPosition = Kit.Obj("PouringPosition", lm.magicPotionGame, 0, 300);
+		Game<SeekAndDestroyBacteriaGameManager>(lm.seekAndDestroyBacteriasGame = Kit.Obj("SeekAndDestroyBacterias", c, 0, 0, false), "Bacteria");
 		lm.sewingWoundGame = Kit.Obj("SewingWound", c, 0, 0, false);
-		g = Kit.Obj("NeedleControler", lm.sewingWoundGame);
-		NeedleControls needle = Kit.With<NeedleControls>(g);
-		needle.pieces = Pieces(g, "Stitch", p => needle.PieceTapped(p));
+		Game<NeedleControls>(Kit.Obj("NeedleControler", lm.sewingWoundGame), "Stitch");
 
 		lm.deceasedCharacters = new GameObject[] { PatientTemplate("CatPatient", templates), PatientTemplate("DogPatient", templates) };
 
@@ -135,16 +121,16 @@ public static class DoctorScene
 		return item;
 	}
 
-	static GameObject[] Pieces(GameObject game, string name, System.Action<GameObject> tapped)
+	static void Game<T>(GameObject holder, string name) where T : MiniGame
 	{
-		GameObject[] pieces = new GameObject[3];
+		T game = Kit.With<T>(holder);
+		game.pieces = new GameObject[3];
 		for (int i = 0; i < 3; i++)
 		{
 			GameObject piece = null;
-			piece = Kit.Btn(name + (i + 1), game, () => tapped(piece), -300 + i * 300, 0).gameObject;
-			pieces[i] = piece;
+			piece = Kit.Btn(name + (i + 1), holder, () => game.PieceTapped(piece), -300 + i * 300, 0).gameObject;
+			game.pieces[i] = piece;
 		}
-		return pieces;
 	}
 
 	// A tool, inactive until LevelManager starts it, on the tray beside the patient.

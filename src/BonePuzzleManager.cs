@@ -1,41 +1,22 @@
 using UnityEngine;
-using System.Collections;
 using UnityEngine.UI;
 
-public class BonePuzzleManager : MonoBehaviour
+public class BonePuzzleManager : MiniGame
 {
-	public GameObject[] pieces;
-
-	int piecesLeft;
-
-	public void StartGame()
+	public override void StartGame()
 	{
-		piecesLeft = pieces.Length;
+		base.StartGame();
 		LevelManager.levelManager.bonesGameProgressBar.transform.GetChild(0).GetComponent<Image>().fillAmount = 0;
-		for (int i = 0; i < pieces.Length; i++)
-		{
-			pieces[i].SetActive(true);
-		}
 	}
 
-	public void PieceTapped(GameObject piece)
+	public override void PieceTapped(GameObject piece)
 	{
-		piece.SetActive(false);
-		SoundManager.Instance.PlayBoneMatchedSound();
-		piecesLeft--;
+		base.PieceTapped(piece);
 		LevelManager.levelManager.bonesGameProgressBar.transform.GetChild(0).GetComponent<Image>().fillAmount = 1f - (float)piecesLeft / pieces.Length;
-		if (piecesLeft == 0)
-		{
-			StartCoroutine(EndGame());
-		}
 	}
 
-	//the menu is hidden by ShowMenu, so the item is finished in the same step
-	IEnumerator EndGame()
+	protected override void PlayPieceSound()
 	{
-		LevelManager.levelManager.transitionAnimationHolder.GetComponent<Animator>().Play("TransitionAnimation", 0, 0);
-		yield return new WaitForSeconds(0.5f);
-		LevelManager.levelManager.menuManager.ShowMenu(LevelManager.levelManager.doctorMenu);
-		LevelManager.levelManager.FinishedUsingItem();
+		SoundManager.Instance.PlayBoneMatchedSound();
 	}
 }

@@ -1,18 +1,13 @@
 using UnityEngine;
-using System.Collections;
 
-public class MagicPotionManager : MonoBehaviour
+public class MagicPotionManager : MiniGame
 {
-	public GameObject[] pieces;
 	public bool firstTimeStarted = true;
 
 	Vector3[] startPositions;
 
-	int piecesLeft;
-
-	public void StartGame()
+	public override void StartGame()
 	{
-		piecesLeft = pieces.Length;
 		if (firstTimeStarted)
 		{
 			startPositions = new Vector3[pieces.Length];
@@ -24,29 +19,19 @@ public class MagicPotionManager : MonoBehaviour
 		for (int i = 0; i < pieces.Length; i++)
 		{
 			pieces[i].transform.position = startPositions[i];
-			pieces[i].SetActive(true);
 		}
+		base.StartGame();
 	}
 
-	public void PieceTapped(GameObject piece)
+	public override void PieceTapped(GameObject piece)
 	{
 		//the bottle pours into the pot
 		piece.transform.position = LevelManager.levelManager.potionPouringPosition.transform.position;
-		piece.SetActive(false);
-		SoundManager.Instance.PlayLiquidPourSound();
-		piecesLeft--;
-		if (piecesLeft == 0)
-		{
-			StartCoroutine(EndGame());
-		}
+		base.PieceTapped(piece);
 	}
 
-	//the menu is hidden by ShowMenu, so the item is finished in the same step
-	IEnumerator EndGame()
+	protected override void PlayPieceSound()
 	{
-		LevelManager.levelManager.transitionAnimationHolder.GetComponent<Animator>().Play("TransitionAnimation", 0, 0);
-		yield return new WaitForSeconds(0.5f);
-		LevelManager.levelManager.menuManager.ShowMenu(LevelManager.levelManager.doctorMenu);
-		LevelManager.levelManager.FinishedUsingItem();
+		SoundManager.Instance.PlayLiquidPourSound();
 	}
 }

@@ -1,40 +1,19 @@
 using UnityEngine;
-using System.Collections;
 using UnityEngine.UI;
 
-public class NeedleControls : MonoBehaviour
+public class NeedleControls : MiniGame
 {
-	public GameObject[] pieces;
-
-	int piecesLeft;
-
-	public void StartGame()
+	public override void PieceTapped(GameObject piece)
 	{
-		piecesLeft = pieces.Length;
-		for (int i = 0; i < pieces.Length; i++)
-		{
-			pieces[i].SetActive(true);
-		}
-	}
-
-	public void PieceTapped(GameObject piece)
-	{
-		piece.SetActive(false);
-		SoundManager.Instance.PlayWoundPatchedSound();
-		piecesLeft--;
+		base.PieceTapped(piece);
 		if (piecesLeft == 0)
 		{
 			LevelManager.levelManager.woundForSewing.GetComponent<Image>().sprite = LevelManager.levelManager.fixedThornAndWoundSprite;
-			StartCoroutine(EndGame());
 		}
 	}
 
-	//the menu is hidden by ShowMenu, so the item is finished in the same step
-	IEnumerator EndGame()
+	protected override void PlayPieceSound()
 	{
-		LevelManager.levelManager.transitionAnimationHolder.GetComponent<Animator>().Play("TransitionAnimation", 0, 0);
-		yield return new WaitForSeconds(0.5f);
-		LevelManager.levelManager.menuManager.ShowMenu(LevelManager.levelManager.doctorMenu);
-		LevelManager.levelManager.FinishedUsingItem();
+		SoundManager.Instance.PlayWoundPatchedSound();
 	}
 }
