@@ -51,6 +51,10 @@ public class NotificationsManager : MonoBehaviour {
 	}
 	public void CancelAllNotifications()
 	{
+		CancelNottificationWithID(11223310);
+		CancelNottificationWithID(11223311);
+		CancelNottificationWithID(11223312);
+		CancelNottificationWithID(11223313);
 	}
 	public void CancelNottificationWithID(int id)
 	{

@@ -32,6 +32,11 @@ public class NativeSideTests
 			next.calls.Where(call => call.StartsWith("Cancel")));
 		Assert.Equal(new[] { 11223310, 11223311, 11223312 }, next.reminders.Keys.OrderBy(id => id));
 		Assert.DoesNotContain(next.calls, call => call.Contains("11223313"));
+
+		NotificationsManager.notificationsManager.CancelAllNotifications();
+		Assert.Equal(new[] { "CancelNotification(11223310)", "CancelNotification(11223311)", "CancelNotification(11223312)", "CancelNotification(11223313)" },
+			next.calls.Skip(next.calls.Count - 4));
+		Assert.Empty(next.reminders);
 	}
 
 	[Fact]
