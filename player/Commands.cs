@@ -170,6 +170,11 @@ public static class Commands
 		Button button = go.GetComponent<Button>();
 		if (button != null && !button.enabled)
 			text.Append(" [disabled]");
+		AudioSource source = go.GetComponent<AudioSource>();
+		if (source != null && source.isPlaying)
+			text.Append(" [playing]");
+		if (source != null && source.mute)
+			text.Append(" [muted]");
 		text.AppendLine();
 		foreach (Transform child in t)
 			Print(child, depth + 1, text);

@@ -1,6 +1,7 @@
 // Scene 4 "DoctorMenu", built in code as Unity would load it: the patient menu with the waiting
 // patients, the doctor menu, LevelManager with every field set, the patient templates with their
-// items, holders and targets, the mini-games, the x-ray, the plaster and food plates and templates.
+// items, holders and targets, the mini-games, the x-ray, the plaster and food plates and templates,
+// and the settings popup that mutes the effects or the music.
 // No game rule lives here.
 using UnityEngine;
 using UnityEngine.UI;
@@ -87,7 +88,13 @@ public static class DoctorScene
 
 		ShopManager shop = Scenes.Shop(canvas);
 		lm.shopButton = Scenes.ShopButton(canvas, shop, -90, -230).gameObject;
-		lm.settingsButton = Kit.Btn("SettingsButton", top, null, 90, -230).gameObject;
+		GameObject settings = Kit.Img("SettingsPopUp", c, 0, 0, false).gameObject;
+		Kit.Btn("SoundOff", settings, () => SoundManager.Instance.TurnOffSound(), -150, 100);
+		Kit.Btn("SoundOn", settings, () => SoundManager.Instance.TurnOnSound(), 150, 100);
+		Kit.Btn("MusicOff", settings, () => SoundManager.Instance.TurnOffMusic(), -150, -100);
+		Kit.Btn("MusicOn", settings, () => SoundManager.Instance.TurnOnMusic(), 150, -100);
+		Kit.Btn("CloseSettings", settings, () => canvas.ClosePopUpMenu(settings), 0, -300);
+		lm.settingsButton = Kit.Btn("SettingsButton", top, () => canvas.ShowPopUpMenu(settings), 90, -230).gameObject;
 		Scenes.Banner(canvas);
 	}
 

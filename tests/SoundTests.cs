@@ -17,14 +17,14 @@ public class SoundTests
 	public void EachGroupMutesAndUnmutesEverySourceUnderItsHolderAlone()
 	{
 		Harness.Start();
-		Sound.TurnOffSound();
+		Harness.ToScene(4);
+		Harness.Do("press SettingsButton", "press SoundOff");
 		Assert.Equal(new[] { true }, Muted(Sound.fxObjectsHolder));
 		Assert.Equal(new[] { false }, Muted(Sound.musicObjectsHolder));
-		Sound.TurnOffMusic();
-		Sound.TurnOnSound();
+		Harness.Do("press MusicOff", "press SoundOn");
 		Assert.Equal(new[] { false }, Muted(Sound.fxObjectsHolder));
 		Assert.Equal(new[] { true }, Muted(Sound.musicObjectsHolder));
-		Sound.TurnOnMusic();
+		Harness.Do("press MusicOn");
 		Assert.Equal(new[] { false }, Muted(Sound.musicObjectsHolder));
 	}
 
