@@ -160,7 +160,8 @@ using System.Collections;
 				menuMusic.Play();
 			}
 			// Gameplay music is stopped on every load and restarted only for scene 4, which also
-			// silences the menu track.
+			// silences the menu track; a running fade ends first, so it cannot stop that restart.
+			EndGameplayFade();
 			gameplayMusic.Stop();
 			if(level==4)
 			{
@@ -194,21 +195,37 @@ using System.Collections;
 			}
 		}
 
+		// The gameplay music's running fade, if any, and the volume the music had before it.
+		private IEnumerator gameplayFade;
+		private float gameplayVolume;
+
 		public void Play_GameplayMusic()
 		{
 			if(gameplayMusic.clip!=null && musicOn==1)
 			{
+				EndGameplayFade();
 				gameplayMusic.Play();
 			}
 		}
 
 		public void Stop_GameplayMusic()
 		{
-			if(gameplayMusic.clip!=null && musicOn==1)
+			if(gameplayMusic.clip!=null && musicOn==1 && gameplayFade==null)
 			{
 			// Fades instead of stopping at once: at 0.005 per frame, a volume of 1 takes 200
-			// frames, about 3.3 seconds at 60 fps.
-			StartCoroutine (FadeOut (gameplayMusic, 0.005f));	
+			// frames, about 3.3 seconds at 60 fps. A second stop leaves the running fade alone.
+			StartCoroutine (gameplayFade = FadeOut (gameplayMusic, 0.005f));	
+			}
+		}
+
+		// Ends a running fade at once and gives the gameplay music back its volume.
+		void EndGameplayFade()
+		{
+			if(gameplayFade!=null)
+			{
+				StopCoroutine(gameplayFade);
+				gameplayFade=null;
+				gameplayMusic.volume=gameplayVolume;
 			}
 		}
 
@@ -474,7 +491,7 @@ using System.Collections;
 	/// volume reaches exactly 0 and the loop ends; a source already at 0 stops at once.
 	/// </summary>
 	private IEnumerator FadeOut (AudioSource sound, float time) {
-		float originalVolume = sound.volume;       
+		float originalVolume = gameplayVolume = sound.volume;       
 		while (sound.volume != 0) {
 			sound.volume = Mathf.MoveTowards(sound.volume, 0, time);
 			yield return null; 
@@ -483,6 +500,7 @@ using System.Collections;
 		// Restoring the volume after Stop means the next Play starts at the level the source had
 		// before the fade.
 		sound.volume = originalVolume;
+		gameplayFade = null;
 	}
 
 }

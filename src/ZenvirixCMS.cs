@@ -611,9 +611,9 @@ public class ZenvirixCMS : MonoBehaviour
 						break;
 				default:
 
-						// Any status other than Ready or NotReady for id "3" quits the
-						// application.
-						if (id == "3") {
+						// Any status other than Ready or NotReady for the exit interstitial
+						// (id "4"), e.g. once it is closed, quits the application.
+						if (id == "4") {
 								Application.Quit ();
 						}
 

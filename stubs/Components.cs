@@ -24,6 +24,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartRoutine(this, routine);
+		public void StopCoroutine(IEnumerator routine) => Engine.StopRoutines(c => c.routine == routine);
 	}
 
 	public sealed class WaitForSeconds

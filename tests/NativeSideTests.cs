@@ -97,6 +97,11 @@ public class NativeSideTests
 		Assert.True(GameObject.Find("ExitPopUp") != null);
 		Assert.True(GlobalVariables.quitGame);
 		Assert.False(Engine.QuitRequested);
+		Send("InterstitialStatus", "Closed#3");
+		Assert.False(Engine.QuitRequested);
+		Send("InterstitialStatus", "Closed#4");
+		Assert.True(Engine.QuitRequested);
+		Engine.QuitRequested = false;
 		GlobalVariables.removeAdsOwned = true;
 		Send("InterstitialStatus", "Ready#4");
 		Assert.True(Engine.QuitRequested);

@@ -69,5 +69,24 @@ public class SoundTests
 		Engine.Run(0.1f);
 		Assert.False(music.isPlaying);
 		Assert.Equal(0.5f, music.volume);
+
+		Sound.Play_GameplayMusic();
+		Sound.Stop_GameplayMusic();
+		Engine.Run(1f);
+		Sound.Stop_GameplayMusic();
+		Engine.Run(1.1f);
+		Assert.False(music.isPlaying);
+		Assert.Equal(0.5f, music.volume);
+		Sound.Play_GameplayMusic();
+		Sound.Stop_GameplayMusic();
+		Engine.Run(1f);
+		Sound.Play_GameplayMusic();
+		Engine.Run(3f);
+		Assert.True(music.isPlaying);
+		Assert.Equal(0.5f, music.volume);
+		Sound.Stop_GameplayMusic();
+		Application.LoadLevel(4);
+		Engine.Run(3f);
+		Assert.True(music.isPlaying);
 	}
 }
