@@ -158,7 +158,7 @@ public class DragItemToAppropriatePlace : MonoBehaviour
 		}
 		if(!justDropItem)
 		{
-			LevelManager.levelManager.FillProgressBarForAmount(1f/(float)placesToDragItem.Length);
+			LevelManager.levelManager.FillProgressBarForAmount(1f/placesToDragItem.Length);
 		}else
 		{
 			LevelManager.levelManager.FinishedUsingItem();

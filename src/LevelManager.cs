@@ -265,7 +265,7 @@ public class LevelManager : MonoBehaviour {
                 item.transform.SetParent(patient.GetComponent<Patient>().notAnimatedObjectsHolder.transform);
                 break;
             case "ThermometerItem": 
-                (thermometerProgressBar.transform.parent.gameObject).SetActive(true);
+                thermometerProgressBar.transform.parent.gameObject.SetActive(true);
                 thermometerProgressBar.transform.parent.SetParent(patient.GetComponent<Patient>().notAnimatedObjectsHolder.transform);
                 break;
             case "IceBag":
@@ -493,7 +493,7 @@ public class LevelManager : MonoBehaviour {
                 //hide thermometer progress bar
                 if (thermometerProgressBar.activeInHierarchy)
                 {
-                    (thermometerProgressBar.transform.parent.gameObject).SetActive(false);
+                    thermometerProgressBar.transform.parent.gameObject.SetActive(false);
                 }
                 //turn off mission items
                 for (int i = 0; i < missionItems.Count; i++)

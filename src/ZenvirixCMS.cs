@@ -410,8 +410,7 @@ public class ZenvirixCMS : MonoBehaviour
 				try {
 						using (var androidJClass = new AndroidJavaClass ("com.unity3d.player.UnityPlayer")) {
 								using (var androidJOb = androidJClass.GetStatic<AndroidJavaObject> ("currentActivity")) {
-										bool internetConnectionAvailable = androidJOb.Call<bool> ("isInternetAvailable");
-										return internetConnectionAvailable;
+										return androidJOb.Call<bool> ("isInternetAvailable");
 								}
 						}
 				} catch {
