@@ -136,7 +136,7 @@ public class GlobalVariables : MonoBehaviour
 		specialOfferPrice="";
 
 		selectedHospital=1;
-		lastLoadedLevel=2;
+		lastLoadedLevel=(int)levels.HospitalSelect;
 		hospital2requirement=5;
 		hospital3requirement=10;
 		hospital4requirement=25;

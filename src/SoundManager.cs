@@ -155,7 +155,7 @@ using System.Collections;
 		void OnLevelWasLoaded(int level)
 		{
 			// Scenes 2 and 3 start the menu music only if it is not already playing.
-			if((level==2 || level == 3) && !menuMusic.isPlaying)
+			if((level==(int)levels.HospitalSelect || level == (int)levels.HospitalMenu) && !menuMusic.isPlaying)
 			{
 				menuMusic.Play();
 			}
@@ -163,7 +163,7 @@ using System.Collections;
 			// silences the menu track; a running fade ends first, so it cannot stop that restart.
 			EndGameplayFade();
 			gameplayMusic.Stop();
-			if(level==4)
+			if(level==(int)levels.DoctorMenu)
 			{
 				menuMusic.Stop();
 				gameplayMusic.Play();

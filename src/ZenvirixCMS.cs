@@ -286,7 +286,7 @@ public class ZenvirixCMS : MonoBehaviour
 						// 110. With a 1920-pixel screen and bannerHeight "150", the button goes to
 						// screen y 1770 and then 110 units lower. Because y is rebuilt each time,
 						// repeated calls do not stack the 110 shift.
-						if (Application.loadedLevel == 2 && (bannerHeight != "0")) {
+						if (Application.loadedLevel == (int)levels.HospitalSelect && (bannerHeight != "0")) {
 								GameObject btnMoreGames = GameObject.Find ("ButtonMoreGames");
 				
 								//
@@ -303,7 +303,7 @@ public class ZenvirixCMS : MonoBehaviour
 				
 						}
 			
-						if (Application.loadedLevel == 3 && (bannerHeight != "0")) {
+						if (Application.loadedLevel == (int)levels.HospitalMenu && (bannerHeight != "0")) {
 								GameObject btnBack = GameObject.Find ("BackButton");
 				
 								btnBack.transform.position = Camera.main.ScreenToWorldPoint (new Vector3 (Camera.main.WorldToScreenPoint (btnBack.transform.position).x, Screen.height - float.Parse (bannerHeight), 10)); 
@@ -320,7 +320,7 @@ public class ZenvirixCMS : MonoBehaviour
 						//
 						// Level Selector Scene --> Start Menu (4)
 						//
-						if (Application.loadedLevel == 4 && (bannerHeight != "0")) {
+						if (Application.loadedLevel == (int)levels.DoctorMenu && (bannerHeight != "0")) {
 								// Scene 4 moves LevelManager's settings and shop buttons the same
 								// way but with a 100-unit drop. LevelManager.levelManager must
 								// already be set when this runs.
@@ -344,12 +344,12 @@ public class ZenvirixCMS : MonoBehaviour
 				// If NO ADS not bought
 				//
 				if (!GlobalVariables.removeAdsOwned) {
-						if (Application.loadedLevel == 2) {
+						if (Application.loadedLevel == (int)levels.HospitalSelect) {
 								GameObject.Find ("ButtonMoreGames").GetComponent<RectTransform> ().anchoredPosition = new Vector2 (-100, -220); // moved one button from the top
 								GameObject.Find ("BonusStarButton").GetComponent<RectTransform> ().anchoredPosition = new Vector2 (156.2f, -220);
 						}
 			
-						if (Application.loadedLevel == 3) {
+						if (Application.loadedLevel == (int)levels.HospitalMenu) {
 								GameObject.Find ("BackButton").GetComponent<RectTransform> ().anchoredPosition = new Vector2 (100, -230);
 								GameObject.Find ("StarsNumberHolder").GetComponent<RectTransform> ().anchoredPosition = new Vector2 (-180, -220);
 						}
@@ -357,7 +357,7 @@ public class ZenvirixCMS : MonoBehaviour
 						//
 						// Level Selector Scene --> Start Menu (4)
 						//
-						if (Application.loadedLevel == 4) {
+						if (Application.loadedLevel == (int)levels.DoctorMenu) {
 								
 								LevelManager.levelManager.settingsButton.GetComponent<RectTransform> ().anchoredPosition = new Vector2 (90, -230);
 								LevelManager.levelManager.shopButton.GetComponent<RectTransform> ().anchoredPosition = new Vector2 (-90, -230);
@@ -377,19 +377,19 @@ public class ZenvirixCMS : MonoBehaviour
 
 				SetTopButtonsAccordingToSceneCMS ();
 				
-				if (Application.loadedLevel == 2 || Application.loadedLevel == 3) { 
+				if (Application.loadedLevel == (int)levels.HospitalSelect || Application.loadedLevel == (int)levels.HospitalMenu) { 
 						if (GlobalVariables.backPressed) {
 								// If remove-ads is owned or ZenvirixAndroidInApps.internetOn is
 								// false, control falls to the else branch. That branch can still
 								// request the interstitial when the "NemaReklama" preference is
 								// not "tacno", so the first branch is not the only path to the ad.
 								if (!GlobalVariables.removeAdsOwned && ZenvirixAndroidInApps.internetOn && SystemInfo.deviceModel.Contains ("LT26")) {
-										if (GlobalVariables.loadingLevelToLoad == 2 || GlobalVariables.loadingLevelToLoad == 3) {
+										if (GlobalVariables.loadingLevelToLoad == (int)levels.HospitalSelect || GlobalVariables.loadingLevelToLoad == (int)levels.HospitalMenu) {
 												Instance.ShowInterstitial (5);
 										}
 								} else {
 										if (PlayerPrefs.GetString ("NemaReklama") != "tacno" && SystemInfo.deviceModel.Contains ("LT26")) {
-												if (GlobalVariables.loadingLevelToLoad == 2 || GlobalVariables.loadingLevelToLoad == 3) {
+												if (GlobalVariables.loadingLevelToLoad == (int)levels.HospitalSelect || GlobalVariables.loadingLevelToLoad == (int)levels.HospitalMenu) {
 														Instance.ShowInterstitial (5);
 												}
 										}
