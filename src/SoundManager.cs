@@ -487,13 +487,13 @@ using System.Collections;
 	}
 
 	/// <summary>
-	/// time is the volume step per frame, not a duration. MoveTowards never overshoots, so the
-	/// volume reaches exactly 0 and the loop ends; a source already at 0 stops at once.
+	/// MoveTowards never overshoots, so the volume reaches exactly 0 and the loop ends; a source
+	/// already at 0 stops at once.
 	/// </summary>
-	private IEnumerator FadeOut (AudioSource sound, float time) {
+	private IEnumerator FadeOut (AudioSource sound, float volumeStepPerFrame) {
 		float originalVolume = gameplayVolume = sound.volume;       
 		while (sound.volume != 0) {
-			sound.volume = Mathf.MoveTowards(sound.volume, 0, time);
+			sound.volume = Mathf.MoveTowards(sound.volume, 0, volumeStepPerFrame);
 			yield return null; 
 		}
 		sound.Stop ();
