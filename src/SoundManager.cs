@@ -491,7 +491,7 @@ using System.Collections;
 	/// already at 0 stops at once.
 	/// </summary>
 	private IEnumerator FadeOut (AudioSource sound, float volumeStepPerFrame) {
-		float originalVolume = gameplayVolume = sound.volume;       
+		gameplayVolume = sound.volume;       
 		while (sound.volume != 0) {
 			sound.volume = Mathf.MoveTowards(sound.volume, 0, volumeStepPerFrame);
 			yield return null; 
@@ -499,7 +499,7 @@ using System.Collections;
 		sound.Stop ();
 		// Restoring the volume after Stop means the next Play starts at the level the source had
 		// before the fade.
-		sound.volume = originalVolume;
+		sound.volume = gameplayVolume;
 		gameplayFade = null;
 	}
 
